@@ -1,0 +1,4 @@
+public enum AdMockupStyle {
+	DARK = 0,
+	LIGHT = 1
+}

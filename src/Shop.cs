@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Shop : MonoBehaviour {
+	
+	void Start () {
+	
+	}
+	
+
+	void Update () {
+	
+	}
+}
