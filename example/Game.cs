@@ -58,14 +58,13 @@ public static class Game
 
 	static string Show()
 	{
+		var cam = Camera.main.transform.position;
+		Func<Transform, bool> seen = t => Math.Abs(t.position.x - cam.x) < 9 + t.localScale.x / 2 && Math.Abs(t.position.y - cam.y) < 5 + t.localScale.y / 2;
 		var s = "";
 		// Each text stands twice, Up and its shadow Down.
-		foreach (var t in Object.FindObjectsOfType<TextMesh>().Where(t => t.text != "" && !t.name.EndsWith("Down") && !t.name.EndsWith("Dn")))
+		foreach (var t in Object.FindObjectsOfType<TextMesh>().Where(t => t.text != "" && seen(t.transform) && !t.name.EndsWith("Down") && !t.name.EndsWith("Dn")))
 			s += t.name + ": " + t.text + "\n";
-		var cam = Camera.main.transform.position;
-		var seen = Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.enabled
-			&& Math.Abs(r.transform.position.x - cam.x) < 9 + r.transform.localScale.x / 2 && Math.Abs(r.transform.position.y - cam.y) < 5 + r.transform.localScale.y / 2);
-		s += "seen: " + string.Join(", ", seen.Select(r => r.name)) + "\n";
+		s += "seen: " + string.Join(", ", Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.enabled && seen(r.transform)).Select(r => r.name)) + "\n";
 		foreach (var m in Object.FindObjectsOfType<SoundControl>())
 			s += "music: " + (m.audio.isPlaying && m.audio.volume > 0 ? "on" : "off") + "\n";
 		return s;

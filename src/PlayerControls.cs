@@ -75,4 +75,12 @@ public class PlayerControls : MonoBehaviour {
 
 		
 	}
+
+	void OnTriggerEnter2D(Collider2D col)
+	{
+		if(col.tag == "enemy" || col.tag == "boss")
+		{
+			ControlStats.IsDead = true;
+		}
+	}
 }

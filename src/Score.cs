@@ -21,6 +21,10 @@ public class Score : MonoBehaviour {
 		CoinDown.text = "x " + PlayerPrefs.GetInt("Coins");
 		FiresUp.text = "x " + ControlStats.Fires;
 		FiresDown.text = "x " + ControlStats.Fires;
+		if(ControlStats.Score > PlayerPrefs.GetInt("Score"))
+		{
+			PlayerPrefs.SetInt("Score",ControlStats.Score);
+		}
 
 
 

@@ -257,4 +257,37 @@ public class JobTests
 		Do("wait 0.3");
 		Assert.True(cube == null);
 	}
+
+	[Fact]
+	public void HittingACubeEndsOnTheDeathScreenWithScoreRankAndBack()
+	{
+		foreach (var (score, rank) in new[] { (20, ">\"Rookie "), (21, ">\"Ace ") })
+		{
+			Launch();
+			Play();
+			ControlStats.Score = score;
+			Put(Spawner().Obstacle, 1);
+			var shown = Do("wait 0.5", "show");
+			Assert.True(ControlStats.IsDead);
+			Assert.Contains("ScoreUp: Your score is 9", shown);
+			shown = Do("wait 1.2", "show");
+			Assert.Contains("ScoreUp: Your score is " + score, shown);
+			Assert.Contains(rank, shown);
+			Assert.Null(Find("Back"));
+			Do("wait 0.5");
+			Assert.NotNull(Find("Back"));
+		}
+	}
+
+	[Fact]
+	public void TheBestScoreIsKeptWhenBeaten()
+	{
+		Launch("Score=10");
+		ControlStats.Score = 12;
+		Do("wait 0.02");
+		ControlStats.Score = 5;
+		Do("wait 0.02");
+		Game.Launch();
+		Assert.Contains("best: 12", Do("wait 0.02", "show"));
+	}
 }
