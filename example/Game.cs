@@ -114,7 +114,21 @@ public static class Game
 		var controls = player.AddComponent<PlayerControls>();
 		controls.Revolver = Make("Revolver", player, 0.7f, 0, parts: "s");
 		controls.GodsMind = Make("GodsMind", player, 0.7f, 0, parts: "s");
-		player.AddComponent<GunSelector>().Guns = Enumerable.Range(0, 6).Select(i => Make("Gun" + i, i < 5 ? controls.Revolver : controls.GodsMind, 0, 0, parts: "s")).ToArray();
+		var bullet = Make("Bullet", prefabs, 0, 0, 0.3f, 0.2f, parts: "scb");
+		bullet.rigidbody2D.velocity = new Vector2(30, 0);
+		bullet.AddComponent<Bullet>();
+		// Levels 0 to 5, as the shop tells: more firepower, x2 damage, twin cannon, endless ammo, GodsMind.
+		var guns = player.AddComponent<GunSelector>().Guns = new GameObject[6];
+		for (int i = 0; i < 6; i++)
+		{
+			guns[i] = Make("Gun" + i, i < 5 ? controls.Revolver : controls.GodsMind, 0, 0, parts: "s");
+			var gun = guns[i].AddComponent<Gun>();
+			gun.Bullet = bullet;
+			gun.FireRate = i == 0 ? 0.3f : i < 5 ? 0.2f : 0.1f;
+			gun.Damage = i < 2 ? 1 : i < 5 ? 2 : 3;
+			gun.Barrels = i < 3 ? 1 : 2;
+			gun.EndlessAmmo = i >= 4;
+		}
 
 		var cam = Make("Main Camera", player, 0, 0, 1, 1, "MainCamera");
 		cam.AddComponent<Camera>();
@@ -148,6 +162,7 @@ public static class Game
 		end.Back = Button("Back", death, 0, -3);
 		end.Reset = Button("Reset", end.WinScr, -3, -3);
 		end.ToMenu = Button("ToMenu", end.WinScr, 3, -3);
+		Make("BossDeadSound", end.WinScr, 0, 0, parts: "a").AddComponent<PlaySoundBossDead>();
 		end.Rank = Enumerable.Range(0, 41).Select(i => (i < 21 ? "Rookie " : "Ace ") + i).ToArray();
 
 		var spawner = Make("Spawner", cam, 15, 0).AddComponent<SpawnCube>();
@@ -156,16 +171,18 @@ public static class Game
 		spawner.WallFastRate = 1.5f;
 		spawner.WallInsaneRate = 0.75f;
 		spawner.Obstacle = Make("Cube", prefabs, 0, 0, 1, 1, "enemy", "scb");
+		spawner.Obstacle.AddComponent<EnemyHealth>();
 		var fire = spawner.BonusFire = Make("BonusFire", prefabs, 0, 0, 1, 1, parts: "cba");
 		fire.AddComponent<FireSound>().Fire = Make("Fire", fire, 0, 0, parts: "s");
 		var wall = spawner.Wall = Make("Wall", prefabs, 0, 0, parts: "b");
-		Make("Block", wall, 0, 6.5f, 1, 10, "enemy", "sc");
-		Make("Block", wall, 0, -6.5f, 1, 10, "enemy", "sc");
+		Make("Block", wall, 0, 6.5f, 1, 10, "enemy", "sc").AddComponent<EnemyHealth>();
+		Make("Block", wall, 0, -6.5f, 1, 10, "enemy", "sc").AddComponent<EnemyHealth>();
 		Script<GatePass>(Make("Gate", wall, 0, 0, 1, 3, parts: "ca"));
 		spawner.Coin = Make("Coin", prefabs, 0, 0, 0.5f, 0.5f, parts: "scba");
 		spawner.Coin.AddComponent<CoinPickup>();
 		spawner.Boss = Make("Boss", prefabs, 0, 0, 3, 3, "boss", "scb");
 		spawner.Boss.rigidbody2D.velocity = new Vector2(8, 0);
+		spawner.Boss.AddComponent<EnemyHealth>().Health = 25;
 
 		// Things leave the screen behind the player.
 		Make("DeathBox", cam, -10, 0, 1, 1000, parts: "c").AddComponent<DeathBox>();

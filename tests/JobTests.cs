@@ -28,7 +28,7 @@ public class JobTests
 	static void Play()
 	{
 		Do("click PLAY", "wait 0.2", "click PlayZone");
-		Find("Player").rigidbody2D.gravityScale = 0;
+		Find("Player").rigidbody2D.gravityScale = Find("Player").rigidbody2D.velocity.y = 0;
 	}
 
 	static GameObject Put(GameObject prefab, float ahead)
@@ -164,7 +164,6 @@ public class JobTests
 	public void CoinsAddOneToFiveAndGo()
 	{
 		Launch();
-		Play();
 		var coin = Put(Spawner().Coin, 1);
 		Do("wait 0.1");
 		Assert.InRange(Pref("Coins"), 1, 5);
@@ -178,7 +177,6 @@ public class JobTests
 	public void FiresAddTenAmmo()
 	{
 		Launch();
-		Play();
 		Put(Spawner().BonusFire, 1);
 		Do("wait 0.1");
 		Assert.Equal(10, ControlStats.Fires);
@@ -289,5 +287,50 @@ public class JobTests
 		Do("wait 0.02");
 		Game.Launch();
 		Assert.Contains("best: 12", Do("wait 0.02", "show"));
+	}
+
+	[Fact]
+	public void AGunWithAmmoShootsCubesDownAndNoneWithout()
+	{
+		Launch();
+		Play();
+		var cube = Put(Spawner().Obstacle, 6);
+		cube.rigidbody2D.velocity = new Vector2(10, 0);
+		Do("wait 1");
+		Assert.Equal(0, Count("Bullet"));
+		ControlStats.Fires = 10;
+		Do("wait 1");
+		Assert.True(cube == null);
+		Assert.InRange(ControlStats.Fires, 5, 7);
+	}
+
+	[Fact]
+	public void GiantsFrom20GatesTakeTwoHitsMore()
+	{
+		Launch();
+		Do("click PLAY", "wait 0.2", "click PlayZone");
+		ControlStats.Gates = 20;
+		Do("wait 13");
+		Assert.Contains(Object.FindObjectsOfType<EnemyHealth>(), h => h.Health == 4);
+	}
+
+	[Fact]
+	public void TheBossShotDownEndsOnTheWinScreen()
+	{
+		Launch();
+		Play();
+		ControlStats.Gates = 60;
+		ControlStats.Fires = 100;
+		ControlStats.Score = 5;
+		for (int frame = 0; frame < 600 && !ControlStats.BossDead; frame++)
+			Do("wait 0.02");
+		Assert.True(ControlStats.BossDead);
+		Assert.False(ControlStats.IsDead);
+		Assert.Contains("WinScoreUp: Your score is 5", Do("wait 0.3", "show"));
+		Assert.True(Find("BossDeadSound").GetComponent<AudioSource>().isPlaying);
+		Assert.Null(Find("Reset"));
+		Do("wait 1");
+		Assert.NotNull(Find("Reset"));
+		Assert.NotNull(Find("ToMenu"));
 	}
 }
