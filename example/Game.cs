@@ -152,6 +152,9 @@ public static class Game
 		Button("Upgrade", menu, -3, 1.5f);
 		Button("INFO", menu, 3, 1.5f);
 		Script<ProTips>(menu);
+		stuff.InfoScr = Make("InfoScreen", cam, 0, 0, 18, 10, parts: "s");
+		Make("Info", stuff.InfoScr, 0, 1).AddComponent<TextMesh>().text = "Hold a finger on the screen to fly up. Pass the gates, dodge the cubes, collect fires to shoot.";
+		Button("Back", stuff.InfoScr, 0, -3);
 
 		var screens = Make("Screens", cam, 0, 0);
 		var death = Make("DeathScr", screens, 0, 0, 18, 10, parts: "s");

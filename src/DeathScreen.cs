@@ -17,6 +17,8 @@ public class DeathScreen : MonoBehaviour {
 	public TextMesh WinScoreUp;
 	public TextMesh WinScoreDn;
 	float WinScoreCount;
+	Ray ray;
+	RaycastHit hit;
 	
 
 	void Start () {
@@ -89,6 +91,19 @@ public class DeathScreen : MonoBehaviour {
 			}
 		}
 		//Win screen
+
+		// Back, Reset and ToMenu start a fresh run from the menu.
+		if(Input.GetMouseButtonDown(0))
+		{
+			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+			if(Physics.Raycast(ray, out hit))
+			{
+				if(hit.transform.name=="Back" || hit.transform.name=="Reset" || hit.transform.name=="ToMenu")
+				{
+					Application.LoadLevel(Application.loadedLevel);
+				}
+			}
+		}
 	}
 
 	void BackActive()

@@ -9,8 +9,10 @@ public class MenuStuff : MonoBehaviour {
 	public TextMesh PriceDown;
 	public TextMesh DescriptionUp;
 	public TextMesh DescriptionDown;
+	public GameObject InfoScr;
 
 	void Start () {
+		InfoScr.SetActive(false);
 		// A stored price below 100, including the default 0 before any save, is raised to the base
 		// price of 100.
 		if(PlayerPrefs.GetInt("Price") < 100)
@@ -96,7 +98,7 @@ public class MenuStuff : MonoBehaviour {
 				{
 
 				
-				// Info is called by name; no method with this name is defined in this class.
+				// Info shows the info screen once the menu has slid off.
 				Invoke("Info",0.1f);
 				gameObject.rigidbody2D.velocity = new Vector2(-MenuSpeed,0);
 				if(PlayerPrefs.GetInt("IsAudio") == 1)
@@ -114,6 +116,11 @@ public class MenuStuff : MonoBehaviour {
 	{
 
 		ControlStats.IsPlaying = true;
+	}
+
+	void Info()
+	{
+		InfoScr.SetActive(true);
 	}
 
 

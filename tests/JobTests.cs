@@ -333,4 +333,38 @@ public class JobTests
 		Assert.NotNull(Find("Reset"));
 		Assert.NotNull(Find("ToMenu"));
 	}
+
+	static void AtTheMenuAfter(string click)
+	{
+		Do(click, "wait 0.02");
+		Assert.Equal(0, Find("Menu").transform.localPosition.x);
+		Assert.False(ControlStats.IsPlaying);
+		Assert.Equal(new[] { 0, 40 }, new[] { ControlStats.Score, Pref("Coins") });
+	}
+
+	[Fact]
+	public void InfoShowsTheInfoScreenAndBackReturnsToTheMenu()
+	{
+		Launch("Coins=40");
+		Do("click INFO", "wait 0.12");
+		Assert.NotNull(Find("InfoScreen"));
+		AtTheMenuAfter("click Back");
+	}
+
+	[Fact]
+	public void BackAfterADeathAndResetOrToMenuAfterAWinStartAFreshRun()
+	{
+		foreach (var button in new[] { "Back", "Reset", "ToMenu" })
+		{
+			Launch("Coins=40");
+			Play();
+			ControlStats.Score = 3;
+			if (button == "Back")
+				Put(Spawner().Obstacle, 1);
+			else
+				ControlStats.BossDead = true;
+			Do("wait 2");
+			AtTheMenuAfter("click " + button);
+		}
+	}
 }
