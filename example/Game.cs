@@ -140,9 +140,9 @@ public static class Game
 
 		var music = Make("Music", null, 0, 0, parts: "a");
 		var sound = music.AddComponent<SoundControl>();
-		sound.On = Make("On", cam, 7, 4, parts: "s");
-		sound.Off = Make("Off", cam, 7, 4, parts: "s");
-		Button("SoundController", cam, 7, 4);
+		sound.On = Make("On", music, 7, 4, parts: "s");
+		sound.Off = Make("Off", music, 7, 4, parts: "s");
+		Button("SoundController", music, 7, 4);
 
 		var menu = Make("Menu", cam, 0, 0, parts: "ba");
 		var stuff = Script<MenuStuff>(menu);

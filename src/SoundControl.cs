@@ -2,8 +2,7 @@ using UnityEngine;
 
 public class SoundControl : MonoBehaviour {
 	/// <summary>
-	/// Sound is never assigned here, so the null branch always runs and every instance is kept
-	/// across scenes.
+	/// The first instance keeps itself as Sound across scenes; later ones destroy themselves.
 	/// </summary>
 	public static SoundControl Sound;
 	public GameObject On;
@@ -15,6 +14,7 @@ public class SoundControl : MonoBehaviour {
 		if(Sound == null)//Adapted from singleton 
 		{
 			DontDestroyOnLoad(this);
+			Sound = this;
 		}else if(Sound!= this)
 		{
 			Destroy(gameObject);

@@ -367,4 +367,15 @@ public class JobTests
 			AtTheMenuAfter("click " + button);
 		}
 	}
+
+	[Fact]
+	public void OneMusicPlayerOutlastsLoadsAndTheButtonStillTogglesIt()
+	{
+		Launch();
+		Do("click INFO", "wait 0.2", "click Back", "wait 0.1", "click INFO", "wait 0.2", "click Back", "wait 0.1");
+		Assert.Single(Object.FindObjectsOfType<SoundControl>());
+		Assert.EndsWith("music: on\n", Do("show"));
+		Assert.EndsWith("music: off\n", Do("click SoundController", "show"));
+		Assert.EndsWith("music: on\n", Do("click SoundController", "show"));
+	}
 }
