@@ -169,6 +169,7 @@ public static class Game
 		end.Rank = Enumerable.Range(0, 41).Select(i => (i < 21 ? "Rookie " : "Ace ") + i).ToArray();
 
 		var spawner = Make("Spawner", cam, 15, 0).AddComponent<SpawnCube>();
+		spawner.CubeRate = 2;
 		spawner.FlameRate = 4;
 		spawner.CoinRate = 2;
 		spawner.WallFastRate = 1.5f;
@@ -178,9 +179,9 @@ public static class Game
 		var fire = spawner.BonusFire = Make("BonusFire", prefabs, 0, 0, 1, 1, parts: "cba");
 		fire.AddComponent<FireSound>().Fire = Make("Fire", fire, 0, 0, parts: "s");
 		var wall = spawner.Wall = Make("Wall", prefabs, 0, 0, parts: "b");
-		Make("Block", wall, 0, 6.5f, 1, 10, "enemy", "sc").AddComponent<EnemyHealth>();
-		Make("Block", wall, 0, -6.5f, 1, 10, "enemy", "sc").AddComponent<EnemyHealth>();
-		Script<GatePass>(Make("Gate", wall, 0, 0, 1, 3, parts: "ca"));
+		Make("Block", wall, 0, 7, 1, 10, "enemy", "sc").AddComponent<EnemyHealth>();
+		Make("Block", wall, 0, -7, 1, 10, "enemy", "sc").AddComponent<EnemyHealth>();
+		Script<GatePass>(Make("Gate", wall, 0, 0, 1, 4, parts: "ca"));
 		spawner.Coin = Make("Coin", prefabs, 0, 0, 0.5f, 0.5f, parts: "scba");
 		spawner.Coin.AddComponent<CoinPickup>();
 		spawner.Boss = Make("Boss", prefabs, 0, 0, 3, 3, "boss", "scb");
