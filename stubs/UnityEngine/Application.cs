@@ -42,7 +42,11 @@ namespace UnityEngine
 			g.transform.parent = null;
 			g.destroyed = true;
 			foreach (var c in g.components)
+			{
 				c.destroyed = true;
+				awoken.Remove(c as MonoBehaviour);
+				started.Remove(c as MonoBehaviour);
+			}
 			GameObject.all.Remove(g);
 		}
 
