@@ -27,6 +27,7 @@ public class SoundControl : MonoBehaviour {
 		if(PlayerPrefs.GetInt("IsAudio") == 0)
 		{
 			audio.Stop();
+			audio.volume = 0;
 			On.SetActive(false);
 			Off.SetActive(true);
 		}else if(!audio.isPlaying && PlayerPrefs.GetInt("IsAudio") == 1)

@@ -58,7 +58,7 @@ public class TimeSlow : MonoBehaviour {
 		
 		if(ControlStats.TimeSlowable == true)
 		{
-			I += 0.1f;
+			I += 6*Time.unscaledDeltaTime;//6 coins a second
 			if(I >=1)
 			{
 			I=0;

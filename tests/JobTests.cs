@@ -95,6 +95,8 @@ public class JobTests
 		Assert.False(Find("Menu").GetComponent<AudioSource>().isPlaying);
 		Assert.Contains("music: on", Do("click SoundController", "show"));
 		Assert.Equal(1, Pref("IsAudio"));
+		Launch("FirstLaunch=1", "IsAudio=0");
+		Assert.Contains("music: on", Do("click SoundController", "show"));
 	}
 
 	[Fact]

@@ -64,7 +64,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float timeScale = 1, fixedDeltaTime = 0.02f, deltaTime;
+		public static float timeScale = 1, fixedDeltaTime = 0.02f, deltaTime, unscaledDeltaTime = 1 / 60f;
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
