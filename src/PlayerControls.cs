@@ -51,7 +51,6 @@ public class PlayerControls : MonoBehaviour {
 		{
 			foreach (Touch Fin in Input.touches) {
 				ray = Camera.main.ScreenPointToRay(Fin.position);
-				ray = Camera.main.ScreenPointToRay(Fin.position);
 				if(Physics.Raycast (ray, out hit ))//If it hits an object. ANY object.
 				{
 					// Holding or dragging on PlayZone sets the upward speed to JumpForce. A touch
