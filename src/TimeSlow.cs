@@ -5,9 +5,9 @@ public class TimeSlow : MonoBehaviour {
 	Ray ray;
 	RaycastHit hit;
 	float OriginalFixed;
-	float I;//Counter
+	float CoinCounter;
 	void Start () {
-		I = 0;
+		CoinCounter = 0;
 		Time.timeScale = 1f;
 		// Sets the normal time scale and physics step again, because earlier slow-motion changes
 		// outlive scene loads.
@@ -58,10 +58,10 @@ public class TimeSlow : MonoBehaviour {
 		
 		if(ControlStats.TimeSlowable == true)
 		{
-			I += 6*Time.unscaledDeltaTime;//6 coins a second
-			if(I >=1)
+			CoinCounter += 6*Time.unscaledDeltaTime;//6 coins a second
+			if(CoinCounter >=1)
 			{
-			I=0;
+			CoinCounter=0;
 			PlayerPrefs.SetInt("Coins",PlayerPrefs.GetInt("Coins")-1);
 			}
 		}
