@@ -18,11 +18,9 @@ public static class Game
 	public static void Launch()
 	{
 		Application.Quit();
-		Input.mouseButtonDown = false;
-		Input.touches = new Touch[0];
 		Application.levels = new Action[] { Build };
 		Application.LoadLevel(0);
-		Application.Frame();
+		Frames(1, null);
 	}
 
 	public static string Do(string line)
