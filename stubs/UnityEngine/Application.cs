@@ -61,7 +61,7 @@ namespace UnityEngine
 				next = -1;
 				levels[loadedLevel]();
 			}
-			float dt = Time.deltaTime = Time.timeScale / 60;
+			float dt = Time.deltaTime = Time.timeScale * Time.unscaledDeltaTime;
 			foreach (var t in timers)
 				t.time -= dt;
 			Step(dt);
@@ -97,7 +97,7 @@ namespace UnityEngine
 				r.transform.position += (Vector3)r.velocity * dt;
 			}
 			foreach (var a in Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying))
-				a.time += 1 / 60f;
+				a.time += Time.unscaledDeltaTime;
 			var c = Object.FindObjectsOfType<Collider2D>();
 			var p = c.Select(o => o.transform.position).ToArray();
 			var s = c.Select(o => o.transform.localScale).ToArray();
